@@ -26,8 +26,8 @@ namespace EntLibSecurity
                 // The returned token is the only handle for reading this identity back from the
                 // cache.
                 IToken wlToken = wlSec.SaveIdentity(identity);
-                IIdentity ddI = wlSec.GetIdentity(wlToken);
-                Console.WriteLine(ddI.Name); 
+                IIdentity cached = wlSec.GetIdentity(wlToken);
+                Console.WriteLine(cached.Name);
             }
             else
             {
